@@ -427,8 +427,7 @@ Write(writer, "</Part>\r\n\r\n\r\n");
 		/// </summary>
 		public static Template GetTemplateInstance(string templateName)
 		{
-			string name = templateName;
-			switch(name)
+			switch(templateName)
 			{
 				case "ValuesDeleteAttributeValuesProcedureVariables":
 {
