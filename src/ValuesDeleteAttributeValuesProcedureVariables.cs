@@ -250,7 +250,7 @@ Write(writer, "\">\r\n");
 				// *** Variables ***
 				ObjectVariables variables = PuntoExe.Patterns.PXTools.Helper.Variables.StandardVariables();
 
-				// Reference Translation Keys Object Names
+				// Reference Transaction Keys Object Names
 				Transaction refTrn = oavInstance.Definition != null ? oavInstance.Definition.ParentTransaction : null;
 				// Unlike Definition, Values is dereferenced without a null check, so every
 				// instance rendered here must have a Values section.
